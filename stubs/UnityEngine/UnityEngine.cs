@@ -29,11 +29,10 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation;
 
-        // The game is 2D: the object's own axes turn with its rotation about z.
         public void Translate(float x, float y, float z)
         {
-            double angle = rotation.eulerAngles.z * Math.PI / 180;
-            position += new Vector3((float)(x * Math.Cos(angle) - y * Math.Sin(angle)), (float)(x * Math.Sin(angle) + y * Math.Cos(angle)), z);
+            float angle = rotation.eulerAngles.z * MathF.PI / 180f;
+            position += new Vector3(x * MathF.Cos(angle) - y * MathF.Sin(angle), x * MathF.Sin(angle) + y * MathF.Cos(angle), z);
         }
     }
 
@@ -59,16 +58,12 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string name, tag = "Untagged";
-        public readonly Transform transform = new Transform();
+        public readonly Transform transform = new();
         public bool activeSelf { get; private set; } = true;
         internal float destroyAt = float.PositiveInfinity;
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
 
-        public GameObject(string name)
-        {
-            this.name = name;
-            Engine.objects.Add(this);
-        }
+        public GameObject(string name) { this.name = name; Engine.objects.Add(this); }
 
         public void SetActive(bool value) => activeSelf = value;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -99,15 +94,9 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component { }
 
-    public class CircleCollider2D : Component
-    {
-        public float radius = 0.5f;
-    }
+    public class CircleCollider2D : Component { public float radius = 0.5f; }
 
-    public class Collision2D
-    {
-        public GameObject gameObject;
-    }
+    public class Collision2D { public GameObject gameObject; }
 
     public class WaitForSeconds
     {
@@ -115,10 +104,9 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public class WaitForSecondsRealtime
+    public class WaitForSecondsRealtime : WaitForSeconds
     {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float seconds) => this.seconds = seconds;
+        public WaitForSecondsRealtime(float seconds) : base(seconds) { }
     }
 
     public static class Time
@@ -127,44 +115,37 @@ namespace UnityEngine
         public static float timeScale = 1f;
     }
 
-    public static class Mathf
-    {
-        public static int RoundToInt(float f) => (int)Math.Round(f);
-    }
+    public static class Mathf { public static int RoundToInt(float f) => (int)Math.Round(f); }
 
     public static class Random
     {
         static readonly System.Random random = new System.Random();
-        public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
+        public static int Range(int min, int max) => random.Next(min, max);
+        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     public static class Input
     {
-        public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        public static readonly Dictionary<string, float> axes = new();
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
     }
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, int> prefs = new Dictionary<string, int>();
+        static readonly Dictionary<string, int> prefs = new();
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static int GetInt(string key) => prefs.GetValueOrDefault(key);
         public static void SetInt(string key, int value) => prefs[key] = value;
     }
 
-    public static class AudioListener
-    {
-        public static bool pause;
-    }
+    public static class AudioListener { public static bool pause; }
 
-    // The host's side: the loaded scene's objects and one frame at a time.
     public static class Engine
     {
-        public static readonly List<GameObject> objects = new List<GameObject>();
+        public static readonly List<GameObject> objects = new();
         static readonly List<(MonoBehaviour owner, IEnumerator routine, bool realtime, float until)> routines = new();
-        static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
-        static HashSet<(GameObject, GameObject)> contacts = new HashSet<(GameObject, GameObject)>();
+        static readonly HashSet<MonoBehaviour> started = new();
+        static HashSet<(GameObject, GameObject)> contacts = new();
         internal static float time, realtime;
 
         public static void Frame(float seconds)
@@ -193,8 +174,8 @@ namespace UnityEngine
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {
             if (!routine.MoveNext()) return;
-            if (routine.Current is WaitForSecondsRealtime real) routines.Add((owner, routine, true, realtime + real.seconds));
-            else routines.Add((owner, routine, false, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
+            bool real = routine.Current is WaitForSecondsRealtime;
+            routines.Add((owner, routine, real, (real ? realtime : time) + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
         }
 
         static void Touch()
@@ -211,15 +192,10 @@ namespace UnityEngine
                     if (dx * dx + dy * dy > reach * reach) continue;
                     touching.Add((a, b));
                     if (contacts.Contains((a, b))) continue;
-                    Collide(a, b);
-                    Collide(b, a);
+                    foreach (var (self, other) in new[] { (a, b), (b, a) })
+                        foreach (var script in self.components.OfType<MonoBehaviour>()) script.Call("OnCollisionEnter2D", new Collision2D { gameObject = other });
                 }
             contacts = touching;
-        }
-
-        static void Collide(GameObject self, GameObject other)
-        {
-            foreach (var script in self.components.OfType<MonoBehaviour>()) script.Call("OnCollisionEnter2D", new Collision2D { gameObject = other });
         }
 
         internal static void Clear()
@@ -234,17 +210,14 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Component
-    {
-        public string text;
-    }
+    public class Text : Component { public string text; }
 }
 
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static readonly List<(string name, Action build)> scenes = new List<(string name, Action build)>();
+        public static readonly List<(string name, Action build)> scenes = new();
         public static string loaded { get; private set; }
 
         public static void LoadScene(string sceneName) => LoadScene(scenes.FindIndex(s => s.name == sceneName));
